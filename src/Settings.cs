@@ -16,6 +16,11 @@ namespace DCDL
         public static string fontName;
 
         /// <summary>
+        /// The interface languages, in the order of messageFileName.
+        /// </summary>
+        public enum language { ENG, JPN, CHN }
+
+        /// <summary>
         /// The static constructor creates Item and Msg empty; nothing is read from disk until
         /// Item.Load or Msg.Load is called.
         /// </summary>

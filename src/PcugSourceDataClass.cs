@@ -1,0 +1,9 @@
+namespace DCDL
+{
+    /// <summary>
+    /// The firmware data held in cShared.FirmwareData.
+    /// </summary>
+    public class PcugSourceDataClass
+    {
+    }
+}
