@@ -285,6 +285,7 @@ namespace DCDL
 
             DownloadXml = new DownLoad();
             DownloadXml.DownloadDone += DownloadXml_DownloadDone;
+            InformationReceived += VersionManager_InformationReceived;
 
             utility_ = new StInstallationPackageInfo();
             dcInstaller_ = new StInstallationPackageInfo();

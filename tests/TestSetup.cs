@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -6,6 +13,34 @@ using Xunit;
 
 namespace DCDL.Tests
 {
+    /// <summary>stubs/web served by python3's http.server on a free port of 127.0.0.1.</summary>
+    sealed class StubServer : IDisposable
+    {
+        readonly Process server;
+        public readonly string RootUrl;
+
+        public StubServer()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 -d \"" + Path.Combine(TestSetup.Top, "stubs/web") + "\"") { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            RootUrl = "http://127.0.0.1:" + port + "/dev/splicers";
+            for (DateTime end = DateTime.Now.AddSeconds(10); ; System.Threading.Thread.Sleep(100))
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return; }
+                catch (SocketException) { if (DateTime.Now > end) throw; }
+            }
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit();
+        }
+    }
+
     static class TestSetup
     {
         /// <summary>Loads Properties.txt and the messages of the language, as the main window does.</summary>
@@ -14,6 +49,36 @@ namespace DCDL.Tests
             Settings.Item.LoadIfNotLoaded();
             Settings.Item.language = language;
             Settings.Msg.Load(language);
+        }
+
+        /// <summary>The repository's top folder, four levels above the test exe.</summary>
+        public static readonly string Top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+
+        /// <summary>Points the settings at the web storage stand-in, served as the README's start does.</summary>
+        public static void UseServer(string rootUrl)
+        {
+            LoadSettings("ENG");
+            Settings.Item.targetModelName = "31";
+            Settings.Item.rootUrl = rootUrl;
+            Settings.Item.locationVersionInfo = "/DataConnection/VersionInformation.xml";
+        }
+
+        /// <summary>Closes each message box as it opens, and returns the list of their texts.</summary>
+        public static List<string> DismissMessageBoxes()
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (form.GetType().Name != "MessageBoxForm") continue;
+                    texts.Add(((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)));
+                    form.Close();
+                }
+            };
+            timer.Start();
+            return texts;
         }
 
         /// <summary>Presses a button of the next form that is shown, so that ShowDialog returns.</summary>
