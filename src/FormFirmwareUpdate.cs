@@ -88,7 +88,7 @@ namespace DCDL
         {
             if (WebFiles.Version.dcInstaller.uninstallAppKey != null)
             {
-                new FormUninstallation().Run();
+                using (FormUninstallation uninstallation = new FormUninstallation()) uninstallation.Run();
             }
             else
             {
@@ -100,21 +100,27 @@ namespace DCDL
         //--- Data Connectionのインストール
         private void Install()
         {
-            FormLicenseAgreement license = new FormLicenseAgreement();
-            license.Run();
-            if (license.DialogResult != DialogResult.OK) return;
+            using (FormLicenseAgreement license = new FormLicenseAgreement())
+            {
+                license.Run();
+                if (license.DialogResult != DialogResult.OK) return;
+            }
 
             VersionManagerClass.StInstallationPackageInfo dcInstaller = WebFiles.Version.dcInstaller;
-            FormFirmwareFromWeb download = new FormFirmwareFromWeb(dcInstaller, Settings.Msg.dataConnection);
-            download.ShowDialog();
-            if (download.error)
+            byte[] installerImage;
+            using (FormFirmwareFromWeb download = new FormFirmwareFromWeb(dcInstaller, Settings.Msg.dataConnection))
             {
-                MessageBox.Show(Settings.Msg.failedToDownloadSoftware);
-                return;
+                download.ShowDialog();
+                if (download.error)
+                {
+                    MessageBox.Show(Settings.Msg.failedToDownloadSoftware);
+                    return;
+                }
+                installerImage = download.downloadedFileImage;
             }
 
             string installerPath = Path.Combine(Path.GetTempPath(), dcInstaller.fileName);
-            File.WriteAllBytes(installerPath, download.downloadedFileImage);
+            File.WriteAllBytes(installerPath, installerImage);
             if (Function.RunProcess(installerPath, Path.GetTempPath(), null, true))
             {
                 MessageBox.Show(Settings.Msg.failedToDownloadSoftware);

@@ -17,9 +17,9 @@ namespace DCDL.Tests
         [Fact]
         public void AcceptGivesOkAndDeclineOrCancelGiveCancel()
         {
-            Assert.Equal(DialogResult.OK, RunAndPress("ENG", f => f.btnAccept).DialogResult);
-            Assert.Equal(DialogResult.Cancel, RunAndPress("ENG", f => f.btnDecline).DialogResult);
-            Assert.Equal(DialogResult.Cancel, RunAndPress("ENG", f => f.btnCancel).DialogResult);
+            using (FormLicenseAgreement form = RunAndPress("ENG", f => f.btnAccept)) Assert.Equal(DialogResult.OK, form.DialogResult);
+            using (FormLicenseAgreement form = RunAndPress("ENG", f => f.btnDecline)) Assert.Equal(DialogResult.Cancel, form.DialogResult);
+            using (FormLicenseAgreement form = RunAndPress("ENG", f => f.btnCancel)) Assert.Equal(DialogResult.Cancel, form.DialogResult);
         }
 
         [Theory]
@@ -28,8 +28,8 @@ namespace DCDL.Tests
         [InlineData("ENG", "SOFTWARE LICENSE AGREEMENT")]
         public void ShowsTheTextOfTheLanguage(string language, string firstLine)
         {
-            FormLicenseAgreement form = RunAndPress(language, f => f.btnCancel);
-            Assert.StartsWith(firstLine + "\r\n", form.Controls["tbxDashboard"].Text);
+            using (FormLicenseAgreement form = RunAndPress(language, f => f.btnCancel))
+                Assert.StartsWith(firstLine + "\r\n", form.Controls["tbxDashboard"].Text);
         }
     }
 }

@@ -63,20 +63,28 @@ namespace DCDL.Tests
             Settings.Item.locationVersionInfo = "/DataConnection/VersionInformation.xml";
         }
 
-        /// <summary>Closes each message box as it opens, and returns the list of their texts.</summary>
-        public static List<string> DismissMessageBoxes()
+        /// <summary>
+        /// Until the watched form closes, hands each open form to onForm every 100 ms; message boxes
+        /// are closed instead, and the returned list gets their texts.
+        /// </summary>
+        public static List<string> WatchForms(Form watched, Action<Form> onForm = null)
         {
             List<string> texts = new List<string>();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (form.GetType().Name != "MessageBoxForm") continue;
-                    texts.Add(((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)));
+                    if (form.GetType().Name != "MessageBoxForm")
+                    {
+                        if (onForm != null && form.Visible) onForm(form);
+                        continue;
+                    }
+                    texts.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form));
                     form.Close();
                 }
             };
+            watched.FormClosed += (s, e) => timer.Dispose();
             timer.Start();
             return texts;
         }

@@ -102,16 +102,21 @@ namespace DCDL.Tests
         {
             TestSetup.UseServer(server.RootUrl);
             VersionManagerClass.StInstallationPackageInfo package = new VersionManagerClass.StInstallationPackageInfo { directory = "/UsbDriver", fileName = "UsbDriver64.msi" };
-            FormFirmwareFromWeb form = new FormFirmwareFromWeb(package, "Download");
-            form.ShowDialog();
-            Assert.False(form.error);
-            Assert.Equal(File.ReadAllBytes(Path.Combine(TestSetup.Top, "stubs/web/dev/splicers/UsbDriver/UsbDriver64.msi")), form.downloadedFileImage);
+            using (FormFirmwareFromWeb form = new FormFirmwareFromWeb(package, "Download"))
+            {
+                form.ShowDialog();
+                Assert.False(form.error);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(TestSetup.Top, "stubs/web/dev/splicers/UsbDriver/UsbDriver64.msi")), form.downloadedFileImage);
+            }
 
             package.fileName = "Missing.msi";
-            List<string> boxes = TestSetup.DismissMessageBoxes();
-            form = new FormFirmwareFromWeb(package, "Download");
-            form.ShowDialog();
-            Assert.True(form.error);
+            List<string> boxes;
+            using (FormFirmwareFromWeb form = new FormFirmwareFromWeb(package, "Download"))
+            {
+                boxes = TestSetup.WatchForms(form);
+                form.ShowDialog();
+                Assert.True(form.error);
+            }
             Assert.Equal(new[] { Settings.Msg.cannotDownloadTheData }, boxes);
         }
     }
