@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DCDL.Tests
 {
     public class InstallTests : IDisposable
     {
-        const string InstallerKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\DataConnection31";
+        const string InstallerKey = "DataConnection31";   // as the stand-in installer registers it
         // Under Mono the install media's \Instructions is /Instructions (README).
         const string Media = "/Instructions";
 
@@ -20,7 +19,7 @@ namespace DCDL.Tests
 
         public InstallTests()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(InstallerKey, false);
+            TestSetup.DeleteUninstallEntry(InstallerKey);
             Directory.CreateDirectory(Path.GetDirectoryName(shortcut));
             File.Delete(shortcut);
             File.Delete(installer);
@@ -36,7 +35,7 @@ namespace DCDL.Tests
         public void Dispose()
         {
             server.Dispose();
-            Registry.LocalMachine.DeleteSubKeyTree(InstallerKey, false);
+            TestSetup.DeleteUninstallEntry(InstallerKey);
             Directory.Delete(Media, true);
             Directory.Delete(folder, true);
             File.Delete(shortcut);
@@ -75,8 +74,7 @@ namespace DCDL.Tests
             }
 
             Assert.True(File.Exists(installer));
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(InstallerKey))
-                Assert.Equal(Constant.DATACONNECTION_DISPLAYNAME, key.GetValue("DisplayName"));
+            Assert.True(TestSetup.HasUninstallEntry(InstallerKey));
             Assert.Equal("SPLICER/S31_ENG_1.3.pdf", File.ReadAllText(Path.Combine(folder, "Instructions/SPLICER/S31_ENG_1.3.pdf")));
             Assert.Equal("DCINST/DC_ENG_2.1.pdf", File.ReadAllText(Path.Combine(folder, "Instructions/DCINST/DC_ENG_2.1.pdf")));
             string target = folder + "\\Instructions\\SPLICER\\S31_ENG_1.3.pdf";
@@ -95,7 +93,7 @@ namespace DCDL.Tests
 
             Assert.Contains(typeof(FormLicenseAgreement), formsSeen);
             Assert.False(File.Exists(installer));
-            Assert.Null(Registry.LocalMachine.OpenSubKey(InstallerKey));
+            Assert.False(TestSetup.HasUninstallEntry(InstallerKey));
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 // The program keeps its settings in statics, and the forms share one display.
@@ -53,6 +54,23 @@ namespace DCDL.Tests
 
         /// <summary>The repository's top folder, four levels above the test exe.</summary>
         public static readonly string Top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+
+        const string Uninstall = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
+
+        /// <summary>
+        /// Whether the uninstall entry is there. Mono keeps the keys that a process opened, also after
+        /// another process (an uninstaller) removed them; only the list of subkeys is read anew.
+        /// </summary>
+        public static bool HasUninstallEntry(string key)
+        {
+            using (RegistryKey uninstall = Registry.LocalMachine.OpenSubKey(Uninstall))
+                return uninstall != null && uninstall.GetSubKeyNames().Any(name => string.Equals(name, key, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public static void DeleteUninstallEntry(string key)
+        {
+            if (HasUninstallEntry(key)) Registry.LocalMachine.DeleteSubKeyTree(Uninstall + "\\" + key);
+        }
 
         /// <summary>Points the settings at the web storage stand-in, served as the README's start does.</summary>
         public static void UseServer(string rootUrl)
