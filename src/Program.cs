@@ -14,7 +14,7 @@ namespace DCDL
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new FormFirmwareUpdate());
+            new My.MyApplication().Run(Environment.GetCommandLineArgs());
         }
     }
 }

@@ -7,9 +7,20 @@ namespace My
     /// <summary>
     /// Handles events raised by the Visual Basic application framework.
     /// </summary>
-    internal class MyApplication
+    internal class MyApplication : Microsoft.VisualBasic.ApplicationServices.WindowsFormsApplicationBase
     {
-       
+        public MyApplication()
+        {
+            this.IsSingleInstance = true;
+            this.StartupNextInstance += MyApplication_StartupNextInstance;
+            this.UnhandledException += MyApplication_UnhandledException;
+        }
+
+        protected override void OnCreateMainForm()
+        {
+            this.MainForm = new FormFirmwareUpdate();
+        }
+
         // 2重起動されたとき、メッセージでお知らせ
         private void MyApplication_StartupNextInstance(object sender, Microsoft.VisualBasic.ApplicationServices.StartupNextInstanceEventArgs e)
         {
