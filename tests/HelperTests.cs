@@ -9,7 +9,7 @@ namespace DCDL.Tests
 {
     public class HelperTests : IDisposable
     {
-        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DCDL.Tests." + Guid.NewGuid().ToString("N"))).FullName;
+        readonly string folder = TestSetup.NewFolder();
 
         public void Dispose()
         {

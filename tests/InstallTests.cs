@@ -13,7 +13,7 @@ namespace DCDL.Tests
         const string Media = "/Instructions";
 
         readonly StubServer server = new StubServer();
-        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DCDL.Tests." + Guid.NewGuid().ToString("N"))).FullName;
+        readonly string folder = TestSetup.NewFolder();
         readonly string installer = Path.Combine(Path.GetTempPath(), "DCSetup.exe");
         readonly string shortcut = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "31.lnk");
 

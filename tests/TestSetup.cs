@@ -55,6 +55,12 @@ namespace DCDL.Tests
         /// <summary>The repository's top folder, four levels above the test exe.</summary>
         public static readonly string Top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
 
+        /// <summary>A new empty folder under the temp folder.</summary>
+        public static string NewFolder()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DCDL.Tests." + Guid.NewGuid().ToString("N"))).FullName;
+        }
+
         const string Uninstall = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace DCDL.Tests
         // The msiexec stand-in removes it in another process, which Mono's cache of this one would not see: a new one each time.
         readonly string UsbProduct = "{" + Guid.NewGuid().ToString().ToUpper() + "}";
 
-        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DCDL.Tests." + Guid.NewGuid().ToString("N"))).FullName;
+        readonly string folder = TestSetup.NewFolder();
 
         public UninstallTests()
         {
