@@ -27,6 +27,9 @@ namespace DCDL.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             server = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 -d \"" + Path.Combine(TestSetup.Top, "stubs/web") + "\"") { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            // Read its request log away, so that a full pipe never stops the server.
+            server.BeginErrorReadLine();
+            server.BeginOutputReadLine();
             RootUrl = "http://127.0.0.1:" + port + "/dev/splicers";
             for (DateTime end = DateTime.Now.AddSeconds(10); ; System.Threading.Thread.Sleep(100))
             {
