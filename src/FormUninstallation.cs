@@ -126,10 +126,23 @@ namespace DCDL
                 if (uninstallString.ToLower().IndexOf("msiexec.exe /i") >= 0)
                 {
                     //--- インストール先パスの取得
-                    string InstalledPath;
+                    string InstalledPath = null;
                     // Everything from the first brace on is kept: "MsiExec.exe /I{X}" gives "{X}".
                     string ProductCode = uninstallString.Substring(uninstallString.IndexOf("{"));
-                    InstalledPath = GetComponentPathFromComponentCode(ProductCode);
+                    // The folder is that of the product's component whose key file sits beside DataConnection*.exe.
+                    StringBuilder ComponentCode = new StringBuilder(64);
+                    StringBuilder ComponentProduct = new StringBuilder(64);
+                    for (uint i = 0; InstalledPath == null && WinApi.MsiEnumComponents(i, ComponentCode) == 0; i++)
+                    {
+                        if (WinApi.MsiGetProductCode(ComponentCode.ToString(), ComponentProduct) == 0 && ComponentProduct.ToString() == ProductCode)
+                        {
+                            string ComponentPath = GetComponentPathFromComponentCode(ComponentCode.ToString());
+                            if (File.Exists(ComponentPath) && Directory.GetFiles(Path.GetDirectoryName(ComponentPath), "DataConnection*.exe").Length > 0)
+                            {
+                                InstalledPath = Path.GetDirectoryName(ComponentPath);
+                            }
+                        }
+                    }
 
                     //--- インストール先の実行ファイルからバージョンを取得
                     string[] dataconnectionfilepath = System.IO.Directory.GetFiles(InstalledPath, "DataConnection*.exe");

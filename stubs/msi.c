@@ -1,4 +1,4 @@
-/* Stand-in (README) for the two Windows Installer lookups of msi.dll that FormUninstallation calls.
+/* Stand-in (README) for the three Windows Installer lookups of msi.dll that FormUninstallation calls.
  * It answers from a component table: the file named by DCDL_MSI_COMPONENTS, one component a line,
  * "component-code product-code path" separated by blanks (the path is the rest of the line).
  * Return codes are those that Windows documents. */
@@ -11,6 +11,7 @@
 
 #define ERROR_SUCCESS 0
 #define ERROR_INVALID_PARAMETER 87
+#define ERROR_NO_MORE_ITEMS 259
 #define ERROR_UNKNOWN_COMPONENT 1607
 #define ERROR_BAD_CONFIGURATION 1610
 #define INSTALLSTATE_MOREDATA (-3)
@@ -36,6 +37,28 @@ static int lookup(const char *component, const char *product, char *productOut, 
     }
     fclose(table);
     return found;
+}
+
+/* Writes the code of the table's index-th component (0 first). */
+unsigned int MsiEnumComponents(unsigned int index, char *componentBuffer)
+{
+    char line[4096], componentCode[64];
+    const char *tableName = getenv("DCDL_MSI_COMPONENTS");
+    FILE *table = tableName == NULL ? NULL : fopen(tableName, "r");
+    unsigned int result = ERROR_NO_MORE_ITEMS;
+    if (componentBuffer == NULL) return ERROR_INVALID_PARAMETER;
+    if (table == NULL) return ERROR_BAD_CONFIGURATION;
+    while (result != ERROR_SUCCESS && fgets(line, sizeof line, table) != NULL)
+    {
+        if (sscanf(line, "%63s", componentCode) == 1 && index-- == 0)
+        {
+            strcpy(componentBuffer, componentCode);
+            result = ERROR_SUCCESS;
+        }
+    }
+    fclose(table);
+    if (result == ERROR_SUCCESS) errno = 0;
+    return result;
 }
 
 unsigned int MsiGetProductCode(const char *component, char *productBuffer)

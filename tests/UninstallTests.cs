@@ -96,9 +96,9 @@ namespace DCDL.Tests
         {
             AddEntry(MsiProduct, Constant.DATACONNECTION_DISPLAYNAME, "0.9", "MsiExec.exe /I" + MsiProduct);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DCDL.exe"), Path.Combine(folder, "DataConnection.exe"));
-            // The code asks for the component whose code is the product code.
-            File.WriteAllText(Path.Combine(folder, "components.txt"), "{00000000-0000-0000-0000-000000000001} {00000000-0000-0000-0000-000000000002} /nowhere\n"
-                + MsiProduct + " " + MsiProduct + " " + folder + "\n");
+            // A component of another product, then the product's own one whose key file is the exe.
+            File.WriteAllText(Path.Combine(folder, "components.txt"), "{00000000-0000-0000-0000-000000000001} {00000000-0000-0000-0000-000000000002} " + folder + "/components.txt\n"
+                + "{00000000-0000-0000-0000-000000000003} " + MsiProduct + " " + folder + "/DataConnection.exe\n");
             Environment.SetEnvironmentVariable("DCDL_MSI_COMPONENTS", Path.Combine(folder, "components.txt"));
             try
             {
@@ -140,6 +140,7 @@ namespace DCDL.Tests
             try
             {
                 Function.Uninstall("\"" + folder + "/quoted rec\" /uninstall /S");
+                Function.Uninstall("\"" + folder + "/quoted rec\"");
                 Function.Uninstall("plain /S /v");
                 Function.Uninstall("MsiExecRec /I" + MsiProduct);
             }
@@ -147,7 +148,7 @@ namespace DCDL.Tests
             {
                 Environment.SetEnvironmentVariable("PATH", path);
             }
-            Assert.Equal(new[] { "quoted rec|/uninstall /S", "plain |/S /v", "MsiExecRec |/X" + MsiProduct + " /qb" }, File.ReadAllLines(log));
+            Assert.Equal(new[] { "quoted rec|/uninstall /S", "quoted rec|", "plain |/S /v", "MsiExecRec |/X" + MsiProduct + " /qb" }, File.ReadAllLines(log));
         }
 
         [Fact]
@@ -160,9 +161,9 @@ namespace DCDL.Tests
             Assert.Null(Function.GetUninstallAppKey("Data Connection For 31", true));
             Assert.NotNull(Function.GetUninstallAppKey("Connection For 31 Series Tools", false));
 
-            // Versions compare as text: "10.0" is below "9.0", "2.1.0" is not below "2.0".
-            Assert.Null(Function.GetUninstallAppKey2("Data Connection", "Tools", "9.0"));
-            Assert.Equal("2.1.0", Function.GetUninstallAppKey2("Data Connection", "31 Series", "2.0").GetValue("DisplayVersion"));
+            // Versions compare as numbers: "10.0" is not below "9.0" but below "10.1".
+            Assert.Equal("10.0", Function.GetUninstallAppKey2("Data Connection", "Tools", "9.0").GetValue("DisplayVersion"));
+            Assert.Null(Function.GetUninstallAppKey2("Data Connection", "Tools", "10.1"));
             Assert.Null(Function.GetUninstallAppKey2("Data Connection", "41", "0"));
         }
     }
