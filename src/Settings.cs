@@ -113,6 +113,7 @@ namespace DCDL
             public string titleOfApplication { get; set; }
 
             private bool loaded;
+            private string loadedFile;
 
             public SettingItemType()
             {
@@ -139,9 +140,8 @@ namespace DCDL
             /// </summary>
             public void Save()
             {
-                // Saves into folderTop, which is only set when the loaded file has a folderTop
-                // line; Load does not set it from the path it reads.
-                string propertyFilePathName = this.folderTop + "\\" + Settings.propertyFileName;
+                // Saves into folderTop, or back into the loaded file when it had no folderTop value.
+                string propertyFilePathName = string.IsNullOrEmpty(this.folderTop) ? this.loadedFile : this.folderTop + "\\" + Settings.propertyFileName;
                 this.SaveSettings(propertyFilePathName);
             }
 
@@ -153,6 +153,7 @@ namespace DCDL
                 string folderTop = Directory.GetParent(exeFolder).FullName;
                 string propertyFile = folderTop + "\\" + Settings.propertyFileName;
                 this.LoadSettings(propertyFile);
+                this.loadedFile = propertyFile;
                 // loaded becomes true only after the read succeeds, so a failed Load is tried
                 // again by LoadIfNotLoaded.
                 this.loaded = true;

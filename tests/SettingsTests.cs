@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using Xunit;
 
@@ -20,6 +22,25 @@ namespace DCDL.Tests
                 string value = (string)property.GetValue(Settings.Msg, null);
                 Assert.False(string.IsNullOrEmpty(value), property.Name);
                 Assert.DoesNotContain("\r\n", value);
+            }
+        }
+
+        [Fact]
+        public void SaveWithoutFolderTopWritesTheLoadedFile()
+        {
+            TestSetup.LoadSettings("ENG");
+            string file = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../Properties.txt"));
+            string before = File.ReadAllText(file), folderTop = Settings.Item.folderTop;
+            try
+            {
+                Settings.Item.folderTop = null;
+                Settings.Item.Save();
+                Assert.Contains("[folderTop]", File.ReadAllLines(file));
+            }
+            finally
+            {
+                File.WriteAllText(file, before);
+                Settings.Item.folderTop = folderTop;
             }
         }
     }
