@@ -352,7 +352,10 @@ namespace DCDL
                 return;
             }
 
-            DownloadXml.StartDownloadingData_ToMemory(Settings.Item.UrlVersionInfo());
+            if (DownloadXml.StartDownloadingData_ToMemory(Settings.Item.UrlVersionInfo()))
+            {
+                InformationReceived(utility_, Settings.Msg.cannotDownloadTheData);
+            }
         }
 
         private void DownloadXml_DownloadDone(byte[] obj)
@@ -383,8 +386,7 @@ namespace DCDL
             {
                 XmlNamespaceManager nameSpaceManager = new XmlNamespaceManager(doc.NameTable);
 
-                String xmlData = System.Text.Encoding.ASCII.GetString(obj);
-                doc.LoadXml(xmlData);
+                doc.Load(new System.IO.MemoryStream(obj));
                 nameSpaceManager.AddNamespace("mk", "elnozo");
                 XmlNodeList appNodeList = doc.SelectNodes("/mk:UpdateInformation/mk:Update", nameSpaceManager);
 

@@ -44,6 +44,8 @@ namespace DCDL.Tests
 
             Assert.All(messages, m => Assert.Equal(Settings.Msg.internetConnectionConfirmed, m));
             Assert.Equal("SplicerUtility.msi", version.utility.fileName);
+            // The served file starts with a byte order mark.
+            Assert.Equal("31シリーズ用セットアップユーティリティ", version.utility.notice);
             Assert.Equal("/Utility/" + (InstallationManager.IsDotNetVersion4x() ? "DotNet4x/" : "DotNet35/"), version.utility.directory);
             Assert.Equal("2.1.0", version.dcInstaller.version);
             Assert.Equal(server.RootUrl + "/DataConnection/31/DCSetup.exe", version.dcInstaller.GetCompleteFileLocation());
