@@ -64,8 +64,8 @@ namespace DCDL
 
 		/// <summary>
 		/// Reads both the native and the 32-bit (WOW6432Node) uninstall views, so a product
-		/// registered in both appears twice. Entries without DisplayName are skipped. The returned
-		/// keys stay open.
+		/// registered in both appears twice. Entries without DisplayName are skipped and closed. The
+		/// returned keys stay open.
 		/// </summary>
 		public static List<RegistryKey> GetUninstallList()
 		{
@@ -88,7 +88,10 @@ namespace DCDL
 						RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(uninstallKeyName + "\\" + registryKeyName, false);
 						if (registryKey.GetValue("DisplayName") != null)
 							resultList.Add(registryKey);
+						else
+							registryKey.Close();
 					}
+					uninstallKey.Close();
 				}
 			}
 
@@ -123,8 +126,8 @@ namespace DCDL
 		}
 
 		/// <summary>
-		/// DisplayVersion is compared as text, not as a number: "10.0".CompareTo("9.0") is below
-		/// zero. A null s2 matches on s1 alone.
+		/// DisplayVersion is compared as a version number: "10.0" is above "9.0". A null s2 matches
+		/// on s1 alone.
 		/// </summary>
 		public static RegistryKey GetUninstallAppKey2(string s1, string s2, string version)
 		{
@@ -138,7 +141,7 @@ namespace DCDL
 				{
 					if (s2 == null || displayName.Contains(s2))
 					{
-						if ( rk.GetValue("DisplayVersion").ToString().CompareTo(version) >= 0)
+						if ( new Version(rk.GetValue("DisplayVersion").ToString()).CompareTo(new Version(version)) >= 0)
 							return rk;
 					}
 				}
@@ -181,7 +184,7 @@ namespace DCDL
 					if (n > 0)
 					{
 						filePath = uninstallString.Substring(1, n-1);
-						arguments = uninstallString.Substring(n + 2);
+						arguments = uninstallString.Substring(n + 1).TrimStart();
 					}
 					else
 					{
