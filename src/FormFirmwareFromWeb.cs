@@ -78,6 +78,7 @@ namespace DCDL
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
+            downloadData.DownloadDone -= DownloadData_DownloadDone;
             downloadData.StopIfBusy();
             this.Close();
         }
@@ -124,7 +125,10 @@ namespace DCDL
 
             try
             {
-                downloadData.StartDownloadingData_ToMemory(url);
+                if (downloadData.StartDownloadingData_ToMemory(url))
+                {
+                    ShowErrorMessage(Settings.Msg.fileNotFound, true);
+                }
             }
             catch (Exception _e)
             {

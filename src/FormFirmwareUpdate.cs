@@ -111,11 +111,8 @@ namespace DCDL
             using (FormFirmwareFromWeb download = new FormFirmwareFromWeb(dcInstaller, Settings.Msg.dataConnection))
             {
                 download.ShowDialog();
-                if (download.error)
-                {
-                    MessageBox.Show(Settings.Msg.failedToDownloadSoftware);
-                    return;
-                }
+                // The dialog has shown why it failed, and a cancel needs no message.
+                if (download.error) return;
                 installerImage = download.downloadedFileImage;
             }
 
