@@ -60,7 +60,7 @@ namespace DCDL
                 return Settings.Item.GetRootUrl() + directory + "/" + fileName;
             }
 
-            public bool PerseXML(XmlNode node, XmlNamespaceManager nameSpaceManager)
+            public bool ParseXML(XmlNode node, XmlNamespaceManager nameSpaceManager)
             {
                 // date
                 XmlNode subNode = node.SelectSingleNode("@date", nameSpaceManager);
@@ -420,7 +420,7 @@ namespace DCDL
                             && (fields[3] == language || fields[3] == "XX"))
                         {
                             StInstallationPackageInfo info = new StInstallationPackageInfo();
-                            info.PerseXML(node, nameSpaceManager);
+                            info.ParseXML(node, nameSpaceManager);
                             info.rawFileImage = null;
                             info.isChecked = true;
 
@@ -443,7 +443,7 @@ namespace DCDL
                             && (fields[3] == language || fields[3] == "XX"))
                         {
                             StInstallationPackageInfo info = new StInstallationPackageInfo();
-                            info.PerseXML(node, nameSpaceManager);
+                            info.ParseXML(node, nameSpaceManager);
                             info.rawFileImage = null;
                             info.isChecked = true;
 
@@ -466,7 +466,7 @@ namespace DCDL
                             if (fields[2] == targetModelName || fields[2] == "XX")
                             {
                                 StInstallationPackageInfo info = new StInstallationPackageInfo();
-                                info.PerseXML(node, nameSpaceManager);
+                                info.ParseXML(node, nameSpaceManager);
                                 info.rawFileImage = null;
                                 info.isChecked = true;
 

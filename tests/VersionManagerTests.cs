@@ -96,7 +96,7 @@ namespace DCDL.Tests
             doc.LoadXml(xml);
             XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
             ns.AddNamespace("mk", "elnozo");
-            Assert.Equal(refused, new VersionManagerClass.StInstallationPackageInfo().PerseXML(doc.DocumentElement, ns));
+            Assert.Equal(refused, new VersionManagerClass.StInstallationPackageInfo().ParseXML(doc.DocumentElement, ns));
         }
 
         [Fact]
