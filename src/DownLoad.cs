@@ -96,7 +96,7 @@ namespace DCDL
                     DownloadDone(DownloadedData);
                 }
             }
-            catch (Exception asdf)
+            catch (Exception)
             {
                 DownloadedData = null;
                 DownloadDone(DownloadedData);
