@@ -150,8 +150,8 @@ namespace DCDL
                 string exeFolder = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
                 // The settings file sits in the parent of the executable's folder, for example
                 // "C:\App\bin\app.exe" gives "C:\App\Properties.txt".
-                string folderTop = Directory.GetParent(exeFolder).FullName;
-                string propertyFile = folderTop + "\\" + Settings.propertyFileName;
+                string parentFolder = Directory.GetParent(exeFolder).FullName;
+                string propertyFile = parentFolder + "\\" + Settings.propertyFileName;
                 this.LoadSettings(propertyFile);
                 this.loadedFile = propertyFile;
                 // loaded becomes true only after the read succeeds, so a failed Load is tried
@@ -226,26 +226,25 @@ namespace DCDL
             /// </summary>
             public void Load(string language)
             {
-                string messageFilePathName;
+                string messageText;
                 if (language.ToUpper() == "JPN")
                 {
                     Settings.fontName = "Meiryo UI";
-                    // The resource string holds the message text itself, not a file path.
-                    messageFilePathName = DCDL.Properties.Resources.MessageJpn;
+                    messageText = DCDL.Properties.Resources.MessageJpn;
                 }
                 else if (language.ToUpper() == "CHN")
                 {
                     Settings.fontName = "Microsoft YaHei UI";
-                    messageFilePathName = DCDL.Properties.Resources.MessageChn;
+                    messageText = DCDL.Properties.Resources.MessageChn;
                 }
                 else
                 {
                     Settings.fontName = "Arial";
-                    messageFilePathName = DCDL.Properties.Resources.MessageEng;
+                    messageText = DCDL.Properties.Resources.MessageEng;
                 }
                 // Only "\r\n" counts as a line break; a resource saved with bare "\n" becomes one
                 // line.
-                string[] items = messageFilePathName.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                string[] items = messageText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                 System.Reflection.PropertyInfo lastPropertyInfo = null;
                 foreach (string item in items)
                 {
