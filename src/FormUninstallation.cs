@@ -68,20 +68,20 @@ namespace DCDL
             StringBuilder ProductCode = new StringBuilder(64);
             // Any nonzero result counts as failure and gives null. The 64-character buffer fits a
             // braced GUID of 38 characters.
-            uint Length = WinApi.MsiGetProductCode(key, ProductCode);
-            if (Length != 0)
+            uint Result = WinApi.MsiGetProductCode(key, ProductCode);
+            if (Result != 0)
             {
                 return null;
             }
             // PathLength goes in as the buffer capacity and comes back as the path length.
             UInt32 PathLength = 16384;
-            var Path = new StringBuilder((int)PathLength);
+            var PathBuffer = new StringBuilder((int)PathLength);
 
             // A positive result means a path was written; otherwise an empty string is returned,
             // unlike the null for an unknown code.
-            if (WinApi.MsiGetComponentPath(ProductCode.ToString(), key, Path, ref PathLength) > 0)
+            if (WinApi.MsiGetComponentPath(ProductCode.ToString(), key, PathBuffer, ref PathLength) > 0)
             {
-                return Path.ToString().Substring(0, (int)PathLength);
+                return PathBuffer.ToString().Substring(0, (int)PathLength);
             }
 
             return "";
