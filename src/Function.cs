@@ -18,9 +18,7 @@ namespace DCDL
 		{
 			string exePath = Path.GetDirectoryName(Application.ExecutablePath);
 
-			string fnLocal = "unzip.vbs ";
-
-			string arguments = fnLocal + "\"" + inputFilePath + "\"";
+			string arguments = Constant.UnzipScriptFileName + " \"" + inputFilePath + "\"";
 			if (destPath != null)
 				arguments += (" \"" + destPath + "\"");
 
@@ -126,10 +124,10 @@ namespace DCDL
 		}
 
 		/// <summary>
-		/// DisplayVersion is compared as a version number: "10.0" is above "9.0". A null s2 matches
-		/// on s1 alone.
+		/// DisplayVersion is compared as a version number: "10.0" is above "9.0". A null namePart2
+		/// matches on namePart1 alone.
 		/// </summary>
-		public static RegistryKey GetUninstallAppKey2(string s1, string s2, string version)
+		public static RegistryKey GetUninstallAppKey2(string namePart1, string namePart2, string version)
 		{
 			List<RegistryKey> resultList = Function.GetUninstallList();
 
@@ -137,9 +135,9 @@ namespace DCDL
 			{
 				string displayName = rk.GetValue("DisplayName").ToString();
 
-				if (displayName.Contains(s1))
+				if (displayName.Contains(namePart1))
 				{
-					if (s2 == null || displayName.Contains(s2))
+					if (namePart2 == null || displayName.Contains(namePart2))
 					{
 						if ( new Version(rk.GetValue("DisplayVersion").ToString()).CompareTo(new Version(version)) >= 0)
 							return rk;
@@ -193,9 +191,9 @@ namespace DCDL
 				}
 				else
 				{
-					string[] ss = uninstallString.Split('/');
-					filePath = ss[0];
-					if (ss.Length > 1)
+					string[] parts = uninstallString.Split('/');
+					filePath = parts[0];
+					if (parts.Length > 1)
 						arguments = uninstallString.Substring(uninstallString.IndexOf("/"));
 				}
 
@@ -228,10 +226,10 @@ namespace DCDL
 				if (filePath.ToLower().Contains("setup.exe"))
 				{
 					System.Threading.Thread.Sleep(2000);	//2秒待ってから
-					bool b = true;
-					while (b)
+					bool setupRunning = true;
+					while (setupRunning)
 					{
-						b = false;
+						setupRunning = false;
 						try
 						{
 							System.Diagnostics.Process[] processList = System.Diagnostics.Process.GetProcesses();
@@ -239,7 +237,7 @@ namespace DCDL
 							{
 								if (p.ProcessName.ToLower().Contains("setup"))
 								{
-									b = true;
+									setupRunning = true;
 									break;
 								}
 							}

@@ -73,11 +73,11 @@ namespace DCDL
 
 				folder = _folder;
 
-				string s1 = fileName.Substring(0, fileName.LastIndexOf("."));
-				string[] ss1 = s1.Split('_');
-				modelName = ss1[0];
-				language = ss1[1];
-				version = ss1[2];
+				string baseName = fileName.Substring(0, fileName.LastIndexOf("."));
+				string[] nameFields = baseName.Split('_');
+				modelName = nameFields[0];
+				language = nameFields[1];
+				version = nameFields[2];
 
 				pathName = folder + "\\" + fileName;
 			}
