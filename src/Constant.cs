@@ -13,8 +13,8 @@ namespace DCDL
         public const String RestarterFileName = "Restarter.exe";
 
         public const String DEFAULT_DRIVER_NAME = "windrvr6";
-        public const short DEFAULT_VENDOR_ID = (short)(0x1243);
-        public const short DEFAULT_PRODUCT_ID = (short)(0x9);
+        public const short DEFAULT_VENDOR_ID = 0x1243;
+        public const short DEFAULT_PRODUCT_ID = 0x9;
 
         public const int TIME_OUT = (30000);
 

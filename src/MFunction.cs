@@ -50,10 +50,9 @@ namespace DCDL
         public static void PutIniFile(string apName, string keyName, string param, string fileName)
         {
             int retStatus;
-            string strParam = param;
 
             // Passing a null keyName removes the whole section, and a null param removes the key.
-            retStatus = WritePrivateProfileString(apName, keyName, strParam, fileName);
+            retStatus = WritePrivateProfileString(apName, keyName, param, fileName);
 
             // A failed write only shows a message box; callers are not told.
             if (retStatus != 1)
